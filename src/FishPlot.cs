@@ -31,9 +31,7 @@ namespace ftPlot85CS
             picBlatt.Refresh();
             canvas = picBlatt.CreateGraphics();
             stift = new Pen(Color.Black);
-            // Width, Height and MotList are int, so this is integer division before conversion:
-            // 400 px over 130 steps gives 3, not 3.07.
-            fakBlatt = new PointF(picBlatt.Width / MotList[0, 1], picBlatt.Height / MotList[1, 1]); // == Skale
+            fakBlatt = new PointF(picBlatt.Width / (float)MotList[0, 1], picBlatt.Height / (float)MotList[1, 1]); // == Skale
             // The sheet cursor starts at the origin zNull; the plotter is not moved here.
             bActPos = new PointF(zNull.X * fakBlatt.X, picBlatt.Height - zNull.Y * fakBlatt.Y);
 
@@ -400,10 +398,11 @@ namespace ftPlot85CS
                 zeichen= zeichen0;
                 // Each character cell starts at (0, 3) in glyph units.
                 posAlt = new PointF(0, 3);
-                // Character code 8 gets a pen-up move to (-5, 3) instead of glyph strokes.
+                // Character code 8 (backspace) gets a pen-up move to (-10, 3) instead of glyph
+                // strokes, so that with the advance below it ends one cell back.
                 if (zeichen == 8)
                 {
-                    ZeichenVektor(posAlt, new PointF(-5, 3), false, Richtung, Groesse);
+                    ZeichenVektor(posAlt, new PointF(-10, 3), false, Richtung, Groesse);
                 }
                 else
                 {
