@@ -19,14 +19,16 @@ namespace ftPlot85Example
 
             plot.Click += delegate
             {
-                FishPlot plotter = new FishPlot(motList, blatt);
-                plotter.StiftMotor = 3;
-                plotter.DriveHome();
-                plotter.DrawAxis(new PointF(-100, -100), new PointF(100, 100));
-                plotter.DrawBox(new PointF(-60, -60), new PointF(60, 60));
-                plotter.DrawCircle(new PointF(0, 0), 40);
-                plotter.DrawText(new PointF(-90, -90), "Plot 85 Testing", 0, 2);
-                plotter.DriveOrigin();
+                using (FishPlot plotter = new FishPlot(motList, blatt))
+                {
+                    plotter.StiftMotor = 3;
+                    plotter.DriveHome();
+                    plotter.DrawAxis(new PointF(-100, -100), new PointF(100, 100));
+                    plotter.DrawBox(new PointF(-60, -60), new PointF(60, 60));
+                    plotter.DrawCircle(new PointF(0, 0), 40);
+                    plotter.DrawText(new PointF(-90, -90), "Plot 85 Testing", 0, 2);
+                    plotter.DriveOrigin();
+                }
             };
             form.Controls.Add(blatt);
             form.Controls.Add(plot);

@@ -9,7 +9,7 @@ namespace ftPlot85CS
     /// Mirrors every move on the plotter and, if a PictureBox was given, on the sheet; sheet Y
     /// grows downward, so sheet coordinates are taken from picBlatt.Height.
     /// </summary>
-    public class FishPlot : FishFace40.FishStep
+    public class FishPlot : FishFace40.FishStep, IDisposable
     {
         private bool modePlotter, modeBlatt;
         private PointF zNull;
@@ -62,6 +62,16 @@ namespace ftPlot85CS
             stiftMot = 4;
 
             plotVektor = new PlotZeichen();
+        }
+
+        public void Dispose()
+        // Gibt Graphics und Pen des Blattes frei
+        {
+            if (modeBlatt)
+            {
+                canvas.Dispose();
+                stift.Dispose();
+            }
         }
 
         // ++++ Plotter-Mode ++++++++++++++++++++++++++++++++++++++++++++++++++
