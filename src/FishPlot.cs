@@ -1,5 +1,4 @@
 using System; // Math
-using System.Collections.Generic; // List<int>
 using System.Drawing; // Point, Color, Graphics
 using System.Windows.Forms; // PictureBox
 
@@ -396,16 +395,11 @@ namespace ftPlot85CS
             PointF posNeu = new PointF();
             bool pen;
             float delta;
-            char[] szText;
-            char zeichen;
-            List<int> zVektor;
 
             if (zText.Length == 0) return;
-            szText = zText.ToCharArray();
             
-            foreach (char zeichen0 in szText)
+            foreach (char zeichen in zText)
             {
-                zeichen= zeichen0;
                 // Each character cell starts at (0, 3) in glyph units.
                 posAlt = new PointF(0, 3);
                 // Character code 8 (backspace) gets a pen-up move to (-10, 3) instead of glyph
@@ -416,10 +410,9 @@ namespace ftPlot85CS
                 }
                 else
                 {
-                    zVektor = plotVektor[zeichen];
-                    foreach (int zVektor0 in zVektor)
+                    foreach (int zVektor in plotVektor[zeichen])
                     {
-                        delta = zVektor0;
+                        delta = zVektor;
                         // Each int holds two 4-digit moves; a zero remainder ends the int after
                         // one move.
                         for (int j = 0; j < 2; j ++)
