@@ -413,7 +413,7 @@ namespace ftPlot85CS
                     foreach (int zVektor in plotVektor[zeichen])
                     {
                         delta = zVektor;
-                        // Each int holds two 4-digit moves; a zero remainder ends the int after
+                        // Each int holds two 2-digit moves; a zero remainder ends the int after
                         // one move.
                         for (int j = 0; j < 2; j ++)
                         {
