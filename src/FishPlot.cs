@@ -444,7 +444,7 @@ namespace ftPlot85CS
             }
         }
 
-        private void ZeichenVektor(PointF posAlt, PointF posNeu, bool Pens, 
+        private void ZeichenVektor(PointF posAlt, PointF posNeu, bool pen, 
             int Richtung, int Groesse)
         {
             // Absetzen / Positionieren an Position posNeu (neg. und rel)
@@ -471,7 +471,7 @@ namespace ftPlot85CS
                     deltaY = -tempD;
                     break;
             }
-            if (Pens) DrawLineDelta(deltaX, deltaY); else PositionDelta(deltaX, deltaY);
+            if (pen) DrawLineDelta(deltaX, deltaY); else PositionDelta(deltaX, deltaY);
         }
 
         public void DrawAxis(PointF min, PointF max)
