@@ -330,12 +330,11 @@ namespace ftPlot85CS
             Radius.X = Math.Abs(Radius.X);
             Radius.Y = Math.Abs(Radius.Y);
             float deltaAlpha;
-            PointF plottPos = new PointF(Center.X, Center.Y);
             // Math.Atan(1) * angle / 45 turns degrees into radians; angles run counterclockwise
             // from +X.
             PointF kreisPos = new PointF(
-                plottPos.X + Radius.X * (float)Math.Cos(Math.Atan(1) * anfWinkel / 45),
-                plottPos.Y + Radius.Y * (float)Math.Sin(Math.Atan(1) * anfWinkel / 45));
+                Center.X + Radius.X * (float)Math.Cos(Math.Atan(1) * anfWinkel / 45),
+                Center.Y + Radius.Y * (float)Math.Sin(Math.Atan(1) * anfWinkel / 45));
             PositionTo(kreisPos);
 
             // Degrees per segment: radius 10 on both axes at 10 steps per unit gives 800 / 240,
@@ -349,15 +348,15 @@ namespace ftPlot85CS
             // Mathematische Drehrichtung
             {
 
-                kreisPos.X = plottPos.X + Radius.X * (float)Math.Cos(Math.Atan(1) * alpha / 45);
-                kreisPos.Y = plottPos.Y + Radius.Y * (float)Math.Sin(Math.Atan(1) * alpha / 45);
+                kreisPos.X = Center.X + Radius.X * (float)Math.Cos(Math.Atan(1) * alpha / 45);
+                kreisPos.Y = Center.Y + Radius.Y * (float)Math.Sin(Math.Atan(1) * alpha / 45);
                 DrawLine(kreisPos);
 
             }
 
             // The steps rarely land on endWinkel, so the end point is drawn explicitly.
-            kreisPos.X = plottPos.X + Radius.X * (float)Math.Cos(Math.Atan(1) * endWinkel / 45);
-            kreisPos.Y = plottPos.Y + Radius.Y * (float)Math.Sin(Math.Atan(1) * endWinkel / 45);
+            kreisPos.X = Center.X + Radius.X * (float)Math.Cos(Math.Atan(1) * endWinkel / 45);
+            kreisPos.Y = Center.Y + Radius.Y * (float)Math.Sin(Math.Atan(1) * endWinkel / 45);
             DrawLine(kreisPos);
         }
 
